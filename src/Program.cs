@@ -51,9 +51,9 @@ namespace RomHoleMsgEditor
         {
             try
             {
-                // Five arguments are the minimum: two file names, the key, and an option with its
-                // parameter, e.g. in.dsc out.h gKey -r @MSG@.
-                if (args.Length >= 5)
+                // Four arguments are the minimum: two file names, the key, and an option, e.g.
+                // in.dsc out.h gKey -a; -r and -s also take a parameter.
+                if (args.Length >= 4)
                 {
                     var inputFilename = args[0];
                     var outputFilename = args[1];

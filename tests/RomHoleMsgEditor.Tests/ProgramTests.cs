@@ -60,14 +60,14 @@ namespace RomHoleMsgEditor.Tests
         [Fact]
         public void Append_InsertsValueBeforeLastLine()
         {
-            Run("~/in.dsc", "~/out.h", "PcdMsg", "-a", "-s", "ID");
+            Run("~/in.dsc", "~/out.h", "PcdMsg", "-a");
             Assert.Equal(new[] { "first", "msg = @M@; // @M@", "middle", "ID: Hello", "last" }, Output);
         }
 
         [Fact]
         public void Clean_KeepsFirstLineValueEmptyLineLastLine()
         {
-            Run("~/in.dsc", "~/out.h", "PcdMsg", "-c", "-s", "ID");
+            Run("~/in.dsc", "~/out.h", "PcdMsg", "-c");
             Assert.Equal(new[] { "first", "ID: Hello", "", "last" }, Output);
         }
 
@@ -79,7 +79,7 @@ namespace RomHoleMsgEditor.Tests
         }
 
         [Theory]
-        [InlineData("Format: RomHoleMsgEditor.exe", "~/in.dsc", "~/out.h", "PcdMsg", "-r")]
+        [InlineData("Format: RomHoleMsgEditor.exe", "~/in.dsc", "~/out.h", "PcdMsg")]
         [InlineData("missing.dsc is not found.", "missing.dsc", "~/out.h", "PcdMsg", "-r", "@M@")]
         [InlineData("missing.h is not found.", "~/in.dsc", "missing.h", "PcdMsg", "-r", "@M@")]
         [InlineData("Fatal error: Unknown input file type.", "~/in.txt", "~/out.h", "PcdMsg", "-r", "@M@")]
