@@ -12,9 +12,9 @@ namespace RomHoleMsgEditor.Editors
         public override void WriteValue()
         {
             var oldLines = File.ReadAllLines(_outputFilename);
-            var replaceLines = oldLines.ToList();
-            replaceLines.Insert(oldLines.Length - 1, _value);
-            File.WriteAllLines(_outputFilename, replaceLines);
+            var newLines = oldLines.ToList();
+            newLines.Insert(oldLines.Length - 1, _value);
+            File.WriteAllLines(_outputFilename, newLines);
         }
     }
 }
